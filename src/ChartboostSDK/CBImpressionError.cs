@@ -1,0 +1,30 @@
+namespace ChartboostSDK
+{
+	/// <summary>
+	/// Describes a cause of an error that occurs while loading or showing an ad.
+	/// </summary>
+	public enum CBImpressionError
+	{
+		/// <summary>
+		/// Value 7 is not defined; numbers are fixed and must not be renumbered.
+		/// </summary>
+		Internal = 0,
+		InternetUnavailable = 1,
+		TooManyConnections = 2,
+		WrongOrientation = 3,
+		FirstSessionInterstitialsDisabled = 4,
+		NetworkFailure = 5,
+		NoAdFound = 6,
+		ImpressionAlreadyVisible = 8,
+		NoHostActivity = 9,
+		UserCancellation = 10,
+		InvalidLocation = 11,
+		VideoUnAvailable = 12,
+		VideoIdMissing = 13,
+		ErrorPlayingVideo = 14,
+		InvalidResponse = 15,
+		AssetsDownloadFailure = 16,
+		ErrorCreatingView = 17,
+		ErrorDisplayingView = 18,
+	}
+}
