@@ -24,6 +24,7 @@ public class AdManager : MonoBehaviour {
 	}
 	public void Initialize() {
 		AdColony.Configure("version:1.0,store:google", AppId, new string[] {ZoneId});
+		AdColony.OnVideoFinished = OnVideoFinished;
 	}
 	/// <summary>
 	/// Returns false without showing anything if the zone has no video ready.

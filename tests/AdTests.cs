@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using ChartboostSDK;
+using Xunit;
+
+/// <summary>
+/// The one test that plays in this process, since only a test's own call may make an ad ready.
+/// </summary>
+public class AdTests {
+	[Fact]
+	public void ReadyAdsPlayReportBackAndRewardTenGems () {
+		Directory.SetCurrentDirectory(Host.Folder("JewelCount=5"));
+		AdColony.videosReady = 1;
+		Chartboost.rewardedVideosReady = 1;
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try {
+			Program.Run(new StringReader("wait 3\nclick PlayButonClicked\nclick GetFreeCoinsClicked\nshow\n"));
+		} finally {
+			Console.SetOut(console);
+		}
+		string text = output.ToString();
+		Assert.Contains("AdColony configured: YOUR_ADCOLONY_APP_ID, zones YOUR_ADCOLONY_ZONE_ID\nChartboost cacheInterstitial Default\nChartboost cacheMoreApps Default\n", text);
+		Assert.Contains("Chartboost showInterstitial Default: NoAdFound\nPlay AdColony Video\nAdColony video played in YOUR_ADCOLONY_ZONE_ID\nOn Video Finished\n", text);
+		Assert.Contains("GemsValue [GemsValue] (0, 0) \"15\"", text);
+		Assert.Contains("prefs JewelCount=15\n", text);
+		Assert.Null(Host.Line(Host.Shows(text)[0], "NoVideoPopup"));
+	}
+}
