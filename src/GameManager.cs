@@ -94,6 +94,6 @@ public class GameManager : MonoBehaviour {
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		PowerUpsData.isInvisible = false;
 		player.GetComponents<TweenAlpha>()[0].PlayReverse();
-		player.GetComponent<BoxCollider2D>().isTrigger = true;
+		player.GetComponent<BoxCollider2D>().isTrigger = false;
 	}
 }

@@ -20,6 +20,8 @@ public class ScrollingScript : MonoBehaviour
         gameMananger = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
         distance = 0;
         speed.y = GameManager.instance.levelSpeeds [0];
+        gameMananger.currentLevel = 1;
+        gameMananger.ChangeEnemySpeeds ();
     }
 
     // Update is called once per frame
