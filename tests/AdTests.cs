@@ -6,6 +6,7 @@ using Xunit;
 /// <summary>
 /// The one test that plays in this process, since only a test's own call may make an ad ready.
 /// </summary>
+[Collection("in process")]
 public class AdTests {
 	[Fact]
 	public void ReadyAdsPlayReportBackAndRewardTenGems () {
