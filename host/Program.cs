@@ -57,8 +57,9 @@ public static class Program {
 
 	static void Contact (string a, string b, bool enter) {
 		Func<string, GameObject> find = n => Active().FirstOrDefault(g => (g.name == n || g.name == n + "(Clone)" || g.tag == n) && g.GetComponent<Collider2D>());
-		if (find(a) && find(b)) {
-			Engine.Contact(find(a), find(b), enter);
+		GameObject first = find(a), second = find(b);
+		if (first && second) {
+			Engine.Contact(first, second, enter);
 		} else {
 			Console.WriteLine("no colliders for " + a + " and " + b);
 		}

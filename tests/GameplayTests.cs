@@ -3,8 +3,8 @@ using Xunit;
 using static Host;
 
 public class GameplayTests {
-	static Host Start (string prefs, params string[] carScreen) {
-		Host host = new Host(Folder(prefs));
+	static Host Start (string folder, params string[] carScreen) {
+		Host host = new Host(folder);
 		host.Type("wait 3", "click PlayButonClicked");
 		host.Type(carScreen);
 		return host;
@@ -12,7 +12,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void RunStartShowsBoughtPowerUpsAndTheCarAndSavesGemsAndGamesPlayed () {
-		using (Host host = Start("GamesPlayed=4\nJewelCount=15", "click SmashPowerUpClcked")) {
+		using (Host host = Start(Folder("GamesPlayed=4\nJewelCount=15"), "click SmashPowerUpClcked")) {
 			string show = host.Play("Car3Clcked");
 			Assert.Equal("PowerSmash [Untagged] (0, 0) tex=powerSmashActive", Line(show, "PowerSmash"));
 			Assert.Equal("PowerInvisible [Untagged] (0, 0) tex=powerInvisibleInactive", Line(show, "PowerInvisible"));
@@ -24,7 +24,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void RoadScrollsAndLoopsAndEachLevelSpeedsUpFromLevelOneInEveryRun () {
-		using (Host host = Start("")) {
+		using (Host host = Start(Folder())) {
 			string start = host.Play("Car1Clcked");
 			string second = host.Show("wait 1");
 			Assert.InRange(Y(Line(second, "Road3")), 1010, 1015);
@@ -48,7 +48,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void SteeringMovesThePlayerWhileHeldAndKeepsItBetweenMinXAndMaxX () {
-		using (Host host = Start("")) {
+		using (Host host = Start(Folder())) {
 			host.Play("Car1Clcked");
 			float x = X(Line(host.Show("click OnLeftButtonPressed", "wait 1", "click OnLeftButtonReleased"), "Player"));
 			Assert.InRange(x, -205, -195);
@@ -60,7 +60,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void EnemiesObstaclesAndJewelsSpawnFasterPastLevelFourAndTheBoundaryRemovesAllButJewels () {
-		using (Host host = Start("")) {
+		using (Host host = Start(Folder())) {
 			host.Play("Car1Clcked");
 			string show = host.Show("wait 7");
 			Assert.Equal(2, Lines(show, "EnemyCar").Count());
@@ -81,7 +81,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void TouchingAJewelRemovesItAndAddsAGemWithASound () {
-		using (Host host = Start("JewelCount=3")) {
+		using (Host host = Start(Folder("JewelCount=3"))) {
 			host.Play("Car1Clcked");
 			Assert.NotNull(Line(host.Show("wait 6.1"), "Jewel"));
 			string show = host.Show("touch Player Jewel");
@@ -93,7 +93,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void TappingAnEnemyDestroysItOnlyWhileSmashIsEquipped () {
-		using (Host host = Start("JewelCount=10", "click SmashPowerUpClcked")) {
+		using (Host host = Start(Folder("JewelCount=10"), "click SmashPowerUpClcked")) {
 			host.Play("Car1Clcked");
 			Assert.NotNull(Line(host.Show("wait 3.1"), "EnemyCar"));
 			Assert.Null(Line(host.Show("click OnCarClick"), "EnemyCar"));
@@ -105,7 +105,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void InvisibilityFadesThePlayerAndIgnoresEnemiesForSixSeconds () {
-		using (Host host = Start("JewelCount=10", "click InvisiblePowerUpClcked")) {
+		using (Host host = Start(Folder("JewelCount=10"), "click InvisiblePowerUpClcked")) {
 			host.Play("Car1Clcked");
 			Assert.DoesNotContain("-UITexture", Line(host.Show("wait 6.1"), "Powerup_Invisible"));
 			string show = host.Show("touch Player Powerup_Invisible", "wait 0.5");
@@ -124,7 +124,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void ACrashStopsTheRunSavesAHigherScoreAndTappingOpensTheCarScreen () {
-		using (Host host = Start("JewelCount=3")) {
+		using (Host host = Start(Folder("JewelCount=3"))) {
 			host.Play("Car1Clcked");
 			string distance = Line(host.Show("wait 6"), "DistanceValue").Split('"')[1];
 			string show = host.Show("touch Player Enemy");
@@ -146,7 +146,7 @@ public class GameplayTests {
 
 	[Fact]
 	public void PauseStopsTheRunAndItsPopupResumesGoesHomeOrReplays () {
-		using (Host host = Start("")) {
+		using (Host host = Start(Folder())) {
 			host.Play("Car1Clcked");
 			string show = host.Show("wait 1", "click OnPauseButtonClicked");
 			Assert.NotNull(Line(show, "PausePopup"));
@@ -173,8 +173,7 @@ public class GameplayTests {
 	public void GemsHighScoreAndGamesPlayedOutlastARestart () {
 		string folder = Folder();
 		string distance;
-		using (Host host = new Host(folder)) {
-			host.Type("wait 3", "click PlayButonClicked");
+		using (Host host = Start(folder)) {
 			host.Play("Car1Clcked");
 			distance = Line(host.Show("wait 6.1", "touch Player Jewel", "touch Player Enemy"), "DistanceValue").Split('"')[1];
 		}
