@@ -58,6 +58,7 @@ public class CarSelection : MonoBehaviour {
 	public void Car1Clcked () {
 		if(((BaseCar.BaseCarData)GameManager.instance.carList[0]).isLocked) {
 			notEnoughCoinsPopup.SetActive(true);
+			notEnoughCoinsPopup.GetComponent<TweenScale>().PlayForward();
 			Invoke("NotEnoughCoinsPopupCloseInvoker",1f);
 		} else {
 			AdManager.showCBInterstitial();
@@ -93,6 +94,7 @@ public class CarSelection : MonoBehaviour {
 	public void Car4Clcked () {
 		if(((BaseCar.BaseCarData)GameManager.instance.carList[3]).isLocked) {
 			notEnoughCoinsPopup.SetActive(true);
+			notEnoughCoinsPopup.GetComponent<TweenScale>().PlayForward();
 			Invoke("NotEnoughCoinsPopupCloseInvoker",1f);
 		} else {
 			AdManager.showCBInterstitial();
@@ -193,13 +195,13 @@ public class CarSelection : MonoBehaviour {
 	}
 	/// <summary>
 	/// Called through SendMessage from AdManager once a rewarded video is complete. Adds 10 to the
-	/// number shown on the GemsValue label, not to jewelCount, and saves the result straight away.
-	/// Example: label shows 15, so 25 is stored.
+	/// number shown on the GemsValue label, not to jewelCount, and 10 to the saved count, which
+	/// leaves out the power-ups equipped here. Example: 25 saved, 15 shown, so 25 shown, 35 saved.
 	/// </summary>
 	public void GiveReward() {
 		GameObject gemsValue = GameObject.FindGameObjectWithTag("GemsValue");
 		GameManager.instance.jewelCount = int.Parse(gemsValue.GetComponent<UILabel>().text)+10;
-		PlayerPrefs.SetInt("JewelCount",GameManager.instance.jewelCount);
+		PlayerPrefs.SetInt("JewelCount",PlayerPrefs.GetInt("JewelCount",0)+10);
 		gemsValue.GetComponent<UILabel>().text = GameManager.instance.jewelCount.ToString();
 	}
 	/// <summary>

@@ -25,6 +25,7 @@ public class PausePopup : MonoBehaviour {
 		// timeScale 0 stops physics and Invoke timers while paused; every exit path must set it
 		// back to 1.
 		Time.timeScale=0;
+		GameManager.instance.isGamePaused = true;
 		Loader.instance.LoadPopup(0);//Loads Pause popup
 		AdManager.showCBInterstitial();
 	}

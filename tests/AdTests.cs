@@ -10,22 +10,24 @@ using Xunit;
 public class AdTests {
 	[Fact]
 	public void ReadyAdsPlayReportBackAndRewardTenGems () {
-		Directory.SetCurrentDirectory(Host.Folder("JewelCount=5"));
+		Directory.SetCurrentDirectory(Host.Folder("JewelCount=15"));
 		AdColony.videosReady = 1;
 		Chartboost.rewardedVideosReady = 1;
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try {
-			Program.Run(new StringReader("wait 3\nclick PlayButonClicked\nclick GetFreeCoinsClicked\nshow\n"));
+			Program.Run(new StringReader("wait 3\nclick PlayButonClicked\nclick SmashPowerUpClcked\nclick GetFreeCoinsClicked\nshow\nkey escape\nclick PlayButonClicked\nshow\n"));
 		} finally {
 			Console.SetOut(console);
 		}
 		string text = output.ToString();
 		Assert.Contains("AdColony configured: YOUR_ADCOLONY_APP_ID, zones YOUR_ADCOLONY_ZONE_ID\nChartboost cacheInterstitial Default\nChartboost cacheMoreApps Default\n", text);
 		Assert.Contains("Chartboost showInterstitial Default: NoAdFound\nPlay AdColony Video\nAdColony video played in YOUR_ADCOLONY_ZONE_ID\nOn Video Finished\n", text);
-		Assert.Contains("GemsValue [GemsValue] (0, 0) \"15\"", text);
-		Assert.Contains("prefs JewelCount=15\n", text);
+		Assert.Equal("GemsValue [GemsValue] (0, 0) \"15\"", Host.Line(Host.Shows(text)[0], "GemsValue"));
+		Assert.Contains("prefs JewelCount=25\n", text);
 		Assert.Null(Host.Line(Host.Shows(text)[0], "NoVideoPopup"));
+		// The gems spent on an equip that is left unplayed are not lost with the reward.
+		Assert.Equal("GemsValue [GemsValue] (0, 0) \"25\"", Host.Line(Host.Shows(text)[1], "GemsValue"));
 	}
 }
