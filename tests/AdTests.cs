@@ -22,12 +22,13 @@ public class AdTests {
 			Console.SetOut(console);
 		}
 		string text = output.ToString();
+		string[] shows = Host.Shows(text);
 		Assert.Contains("AdColony configured: YOUR_ADCOLONY_APP_ID, zones YOUR_ADCOLONY_ZONE_ID\nChartboost cacheInterstitial Default\nChartboost cacheMoreApps Default\n", text);
 		Assert.Contains("Chartboost showInterstitial Default: NoAdFound\nPlay AdColony Video\nAdColony video played in YOUR_ADCOLONY_ZONE_ID\nOn Video Finished\n", text);
-		Assert.Equal("GemsValue [GemsValue] (0, 0) \"15\"", Host.Line(Host.Shows(text)[0], "GemsValue"));
+		Assert.Equal("GemsValue [GemsValue] (0, 0) \"15\"", Host.Line(shows[0], "GemsValue"));
 		Assert.Contains("prefs JewelCount=25\n", text);
-		Assert.Null(Host.Line(Host.Shows(text)[0], "NoVideoPopup"));
+		Assert.Null(Host.Line(shows[0], "NoVideoPopup"));
 		// The gems spent on an equip that is left unplayed are not lost with the reward.
-		Assert.Equal("GemsValue [GemsValue] (0, 0) \"25\"", Host.Line(Host.Shows(text)[1], "GemsValue"));
+		Assert.Equal("GemsValue [GemsValue] (0, 0) \"25\"", Host.Line(shows[1], "GemsValue"));
 	}
 }
