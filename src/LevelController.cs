@@ -77,25 +77,25 @@ public class LevelController : MonoBehaviour {
     /// </summary>
     void SpawnJewelFunc(int spawnPointIndex)
     {
-        GameObject go12 = null;
-        go12 = Instantiate(Resources.Load("Prefabs/Jewel"), jewelSpawnPoints[spawnPointIndex], Quaternion.identity) as GameObject;
+        GameObject jewel = null;
+        jewel = Instantiate(Resources.Load("Prefabs/Jewel"), jewelSpawnPoints[spawnPointIndex], Quaternion.identity) as GameObject;
         // Reparenting keeps world position, so the spawn point is reapplied as a local position
         // afterwards.
-        go12.transform.SetParent(scrollingScript.backgroundPart[2].transform);
-        go12.transform.localPosition = jewelSpawnPoints[spawnPointIndex];
-        go12.transform.localScale = new Vector3(1f, 1f, 1f);
-        Destroy(go12, 15);
+        jewel.transform.SetParent(scrollingScript.backgroundPart[2].transform);
+        jewel.transform.localPosition = jewelSpawnPoints[spawnPointIndex];
+        jewel.transform.localScale = new Vector3(1f, 1f, 1f);
+        Destroy(jewel, 15);
     }
 
 	void SpawnPowerupFunc(int spawnPointIndex, int powerUpType){
 
 		if (powerUpType == 1) {
-			GameObject go12 = null;
-			go12 = Instantiate (Resources.Load ("Prefabs/PowerUps/Powerup_Invisible"), powerUpSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (scrollingScript.backgroundPart [2].transform);
-			go12.transform.localPosition = powerUpSpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3 (0.5f, 0.7f, 1f);
-			Destroy (go12, 12f);
+			GameObject powerUp = null;
+			powerUp = Instantiate (Resources.Load ("Prefabs/PowerUps/Powerup_Invisible"), powerUpSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			powerUp.transform.SetParent (scrollingScript.backgroundPart [2].transform);
+			powerUp.transform.localPosition = powerUpSpawnPoints [spawnPointIndex];
+			powerUp.transform.localScale = new Vector3 (0.5f, 0.7f, 1f);
+			Destroy (powerUp, 12f);
 		}
 	}
 	/// <summary>
@@ -103,18 +103,18 @@ public class LevelController : MonoBehaviour {
 	/// </summary>
 	void SpawnObstacleFunc(int spawnPointIndex, int obstacleType){
 		if (obstacleType == 1) {
-			GameObject go12=null;
-			go12 = Instantiate (Resources.Load ("Prefabs/Obstacles/Obstacle1"), obstacleSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (scrollingScript.backgroundPart [2].transform);
-			go12.transform.localPosition = obstacleSpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+			GameObject obstacle=null;
+			obstacle = Instantiate (Resources.Load ("Prefabs/Obstacles/Obstacle1"), obstacleSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			obstacle.transform.SetParent (scrollingScript.backgroundPart [2].transform);
+			obstacle.transform.localPosition = obstacleSpawnPoints [spawnPointIndex];
+			obstacle.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 		}
 		if (obstacleType == 2) {
-			GameObject go12=null;
-			go12 = Instantiate (Resources.Load ("Prefabs/Obstacles/Obstacle2"), obstacleSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (scrollingScript.backgroundPart [2].transform);
-			go12.transform.localPosition = obstacleSpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+			GameObject obstacle=null;
+			obstacle = Instantiate (Resources.Load ("Prefabs/Obstacles/Obstacle2"), obstacleSpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			obstacle.transform.SetParent (scrollingScript.backgroundPart [2].transform);
+			obstacle.transform.localPosition = obstacleSpawnPoints [spawnPointIndex];
+			obstacle.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 		}
 
 	}
@@ -126,25 +126,25 @@ public class LevelController : MonoBehaviour {
 	void SpawnEnemyFunc(int spawnPointIndex, int enemyType, int velocityIndex){
 
 		if (enemyType == 1) {
-			GameObject go12=null;
-			go12 = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar1"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
-			go12.transform.localPosition = enemySpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3 (1f, 1f, 1f);
+			GameObject enemy=null;
+			enemy = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar1"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			enemy.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
+			enemy.transform.localPosition = enemySpawnPoints [spawnPointIndex];
+			enemy.transform.localScale = new Vector3 (1f, 1f, 1f);
 		}
 		if (enemyType == 2) {
-			GameObject go12=null;
-			go12 = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar2"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
-			go12.transform.localPosition = enemySpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3 (1f, 1f, 1f);
+			GameObject enemy=null;
+			enemy = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar2"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			enemy.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
+			enemy.transform.localPosition = enemySpawnPoints [spawnPointIndex];
+			enemy.transform.localScale = new Vector3 (1f, 1f, 1f);
 		}
 		if (enemyType == 3) {
-			GameObject go12=null;
-			go12 = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar3"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
-			go12.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
-			go12.transform.localPosition = enemySpawnPoints [spawnPointIndex];
-			go12.transform.localScale = new Vector3 (1f, 1f, 1f);
+			GameObject enemy=null;
+			enemy = Instantiate (Resources.Load ("Prefabs/Enemies/EnemyCar3"), enemySpawnPoints [spawnPointIndex], Quaternion.identity) as GameObject;
+			enemy.transform.SetParent (GameObject.FindGameObjectWithTag ("GamePlayPanel").transform);
+			enemy.transform.localPosition = enemySpawnPoints [spawnPointIndex];
+			enemy.transform.localScale = new Vector3 (1f, 1f, 1f);
 		}
 		
 	}
