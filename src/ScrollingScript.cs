@@ -73,17 +73,17 @@ public class ScrollingScript : MonoBehaviour
             if (firstChild != null)
             {
                 // Only y of 1024 is used: the height of one background part.
-                Vector3 temp = new Vector3 (768, 1024, 0);
+                Vector3 partSize = new Vector3 (768, 1024, 0);
                 // When the lowest part drops below the camera, the last part is moved 1024 above
                 // it and the array is rotated so the moved part becomes index 0.
                 if (firstChild.position.y < Camera.main.transform.position.y)
                 {
-                    Transform temp1 = backgroundPart[backgroundPart.Length - 1];
-                    temp1.localPosition = new Vector3 (firstChild.localPosition.x, firstChild.localPosition.y + temp.y, firstChild.localPosition.z);
+                    Transform lastPart = backgroundPart[backgroundPart.Length - 1];
+                    lastPart.localPosition = new Vector3 (firstChild.localPosition.x, firstChild.localPosition.y + partSize.y, firstChild.localPosition.z);
                     for (int i = backgroundPart.Length - 1; i > 0; i--) {
                       backgroundPart [i] = backgroundPart [i - 1];
                     }
-                    backgroundPart [0] = temp1;
+                    backgroundPart [0] = lastPart;
                 }
             }
         }
