@@ -84,9 +84,9 @@ public class PlayerMovement : MonoBehaviour {
 		PlayerPrefs.SetInt ("JewelCount", GameManager.instance.jewelCount);
 		// The score is read back from the distance label text, so it must stay a plain integer
 		// string or int.Parse throws.
-		int distance1 = int.Parse (GameObject.FindGameObjectWithTag ("DistanceValue").GetComponent<UILabel> ().text);
-		if (distance1 > PlayerPrefs.GetInt ("HighScore", 0)) {
-			PlayerPrefs.SetInt ("HighScore", distance1);
+		int distance = int.Parse (GameObject.FindGameObjectWithTag ("DistanceValue").GetComponent<UILabel> ().text);
+		if (distance > PlayerPrefs.GetInt ("HighScore", 0)) {
+			PlayerPrefs.SetInt ("HighScore", distance);
 		}
 		ShowGameOverPopup ();
     }
