@@ -22,11 +22,9 @@ public class PlayerMovement : MonoBehaviour {
 	void Update () {
 		// Left wins when both buttons are held.
 		if (isLeftClicked) {
-			Vector3 v = new Vector3(-1, 0, 0);
-			this.transform.rigidbody2D.velocity = v * speed;
+			this.transform.rigidbody2D.velocity = new Vector3(-1, 0, 0) * speed;
 		} else if (isRightClicked) {
-			Vector3 v = new Vector3(1, 0, 0);
-			this.transform.rigidbody2D.velocity = v * speed;
+			this.transform.rigidbody2D.velocity = new Vector3(1, 0, 0) * speed;
 		}
 		// Clamping runs every frame after velocity is set, so physics can never push the car past
 		// minX or maxX.

@@ -21,7 +21,7 @@ public class PowerUps : MonoBehaviour {
         if (other.gameObject.tag == "Player")
         {
             PowerUpsData.isInvisible = true;
-            (transform.GetComponent<UITexture>() as UITexture).enabled = false;
+            transform.GetComponent<UITexture>().enabled = false;
             player = other.gameObject;
             player.GetComponents<TweenAlpha>()[0].PlayForward();
             player.GetComponent<BoxCollider2D>().isTrigger = true;
