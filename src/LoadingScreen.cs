@@ -17,7 +17,7 @@ public class LoadingScreen : MonoBehaviour {
 		// Once full, this loads panel 4 on each frame until the panel is replaced and this script
 		// destroyed.
 		if(progressBar.value >= 1f) {
-			CancelInvoke("IncreaseProgress2");
+			CancelInvoke("IncreaseProgressFast");
 			Loader.instance.LoadPanel(4);
 		}
 	}
@@ -27,10 +27,10 @@ public class LoadingScreen : MonoBehaviour {
 		// s.
 		if(progressBar.value >= 0.2) {
 			CancelInvoke("IncreaseProgress");
-			InvokeRepeating("IncreaseProgress2",0f,0.03f);
+			InvokeRepeating("IncreaseProgressFast",0f,0.03f);
 		}
 	}
-	private void IncreaseProgress2 () {
+	private void IncreaseProgressFast () {
 		progressBar.value += 0.01f;
 	}
 }
